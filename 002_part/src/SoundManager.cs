@@ -65,7 +65,7 @@ public class SoundManager : MonoBehaviour
         source.Stop ();
     }
 
-    public void PlaySFXClip (SoundClipName clipIndex, bool loop)
+    public void PlaySFXClip (SoundClipName clipIndex, bool loop = false)
     {  
 		// The enum value indexes sfxClips directly, so clips must stay in enum order.
 		sfxAudioSource.clip = sfxClips [(int)clipIndex];
