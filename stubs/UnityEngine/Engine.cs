@@ -283,10 +283,11 @@ namespace UnityEngine
         }
 
         // Due Invokes fire on scaled time, on disabled components too; a destroyed target drops them.
+        // A hundredth of a frame's slack keeps float steps from making a timer a frame late.
         private static void RunDueInvokes()
         {
             invokes.RemoveAll(i => i.target.destroyed);
-            foreach (PendingInvoke pending in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList())
+            foreach (PendingInvoke pending in invokes.Where(i => i.due <= Time.time + 0.0001f).OrderBy(i => i.due).ToList())
             {
                 if (!invokes.Contains(pending) || pending.target.destroyed)
                     continue;
