@@ -54,7 +54,6 @@ namespace UnityEngine
             objects.Clear();
             invokes.Clear();
             Time.Reset();
-            Input.EndFrame();
             Input.SetMouse(Vector3.zero, false);
             Input.EndFrame();
             PlayerPrefs.Reset(keepSaved);
