@@ -155,6 +155,7 @@ public class JobTests : GameTest
         Run("PotSellingPanel OnYesButtonClicked");
         Assert.Equal(1200, Coins);
         Assert.Equal(50, DataProvider.GetGalleryPots()[0]);
+        Assert.Equal(50, DataProvider.GetGalleryPotColorsId()[0]);
         Assert.False(Manager.gallerySlotsData[0].GetDirtyStatus());
         Assert.Equal("MapScreenPanel", State);
     }

@@ -367,6 +367,10 @@ public class GameManager : Singleton<GameManager>
         potPatternIDs[index] = 50;
         DataProvider.SetGalleryPotsPatterns(potPatternIDs);
 
+        int[] potColorIds = DataProvider.GetGalleryPotColorsId();
+        potColorIds[index] = 50;
+        DataProvider.SetGalleryPotsColorsId(potColorIds);
+
         Color[] potColors = DataProvider.GetGalleryPotColors();
         potColors[index] = Color.white;
         DataProvider.SetGalleryPotsColors(potColors);
