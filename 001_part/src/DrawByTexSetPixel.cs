@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Each frame the main button is held, paints a 10x10 red square where the cursor ray hits; pixels
@@ -19,23 +18,20 @@ public class DrawByTexSetPixel : MonoBehaviour
 
 	public void Update()
 	{
-		Vector2 mousPos = Input.mousePosition;
 		Renderer renderer = null;
 		Texture2D rendererMainTexture = null;
 		Ray ray = cam.ScreenPointToRay(Input.mousePosition);
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		if (Input.GetKey("mouse 0") && Physics.Raycast(ray, out hit))
 		{
 			int texMaxX = 1024;
 			int texMaxY = 1024;
 			int groundSizeX = 1024;
 			int groundSizeY = 1024;
-			int tx = default(int);
-			int ty = default(int);
 			// Maps world x from -512..512 to texel 0..1024; hit x 0 gives tx 512.
-			tx = ((int)((hit.point.x + groundSizeX / 2) * texMaxX / groundSizeX));
-			ty = ((int)((hit.point.y + groundSizeY / 2) * texMaxY / groundSizeY));
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(tx, ", "), ty));
+			int tx = (int)((hit.point.x + groundSizeX / 2) * texMaxX / groundSizeX);
+			int ty = (int)((hit.point.y + groundSizeY / 2) * texMaxY / groundSizeY);
+			print(tx + ", " + ty);
 			renderer = hit.collider.renderer;
 			rendererMainTexture = (Texture2D)renderer.material.mainTexture;
 			for (int i = 0; i < 10; i++)
