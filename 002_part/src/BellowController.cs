@@ -17,7 +17,7 @@ public class BellowController : MonoBehaviour
     public ParticleEmitter bellowSmokeParticles;    // Smoke Emmiter Particles
     public Transform heatMeterNeedle;               // Needle of heat meter
 
-    private UITexture cuurentPotTexture;            // Pot Texture
+    private UITexture currentPotTexture;            // Pot Texture
     private bool pressed;                           // Checker for animation
     private int INDEX;                              // Index for textures
     /// <summary>
@@ -26,14 +26,14 @@ public class BellowController : MonoBehaviour
     /// </summary>
     private int BAKED_POT_INDEX = 1;                // Baked pot index
 
-    #region -- START MEHTHOD, SET INITIAL VALUES --
+    #region -- START METHOD, SET INITIAL VALUES --
     // Method to Initialize values
     void Start()
     {
         pressed = false;
         // Texture 0 is the pot shown before firing, and INDEX starts at 1 so the first fade is
         // into texture 1.
-        cuurentPotTexture = nextBakedPotTextures[0];
+        currentPotTexture = nextBakedPotTextures[0];
         INDEX = 1;
     }
     #endregion
@@ -61,8 +61,8 @@ public class BellowController : MonoBehaviour
                 {
                     // The previous texture is hidden only once the next is fully opaque, so the
                     // pot never shows a gap.
-                    cuurentPotTexture.gameObject.SetActive(false);
-                    cuurentPotTexture = nextBakedPotTextures[INDEX];
+                    currentPotTexture.gameObject.SetActive(false);
+                    currentPotTexture = nextBakedPotTextures[INDEX];
                     INDEX++;
                 }
             }
@@ -70,7 +70,7 @@ public class BellowController : MonoBehaviour
             {
                 // Over-fired: the final texture is shown at once. Flipping pressed stops further
                 // Update work, and the lines below pass false to the animation and smoke.
-                cuurentPotTexture.gameObject.SetActive(false);
+                currentPotTexture.gameObject.SetActive(false);
                 nextBakedPotTextures[INDEX].gameObject.SetActive(true);
                 pressed = !pressed;
 

@@ -10,7 +10,7 @@ public class PotMaking : MonoBehaviour
     public UIProgressBar potMakingProgressBar;          // Progress Bar
     public GameObject proceedToFiringPopUp;             // Proceed to firing pop up
 
-    private UI2DSprite cuurentPotSprite;                // Current Sprite of pot
+    private UI2DSprite currentPotSprite;                // Current Sprite of pot
     private UI2DSprite firstPotSprite;                  // Resetting current pot sprite starts from here
     private bool pressed;                               // Check clicked
     private int INDEX;                                  // Index to save current sprite
@@ -19,8 +19,8 @@ public class PotMaking : MonoBehaviour
     // Method to Initialize value
     void Start()
     {
-        cuurentPotSprite = GetComponent<UI2DSprite>();
-        firstPotSprite = cuurentPotSprite;
+        currentPotSprite = GetComponent<UI2DSprite>();
+        firstPotSprite = currentPotSprite;
         INDEX = 0;
     }
     #endregion
@@ -39,7 +39,7 @@ public class PotMaking : MonoBehaviour
                 {
                     // Each frame the next state fades in at twice the current one's fade-out rate.
                     // A state takes about 167 frames to reach alpha 1.
-                    cuurentPotSprite.alpha -= 0.003f;
+                    currentPotSprite.alpha -= 0.003f;
                     nextPotStateSprites[INDEX].alpha += 0.006f;
                     nextPotStateSprites[INDEX].fillAmount += 0.006f;
                     // 1 / 0.001199 ≈ 834 held frames to fill the bar, which is about five states
@@ -48,8 +48,8 @@ public class PotMaking : MonoBehaviour
                 }
                 else
                 {
-                    cuurentPotSprite.alpha = 0;
-                    cuurentPotSprite = nextPotStateSprites[INDEX];
+                    currentPotSprite.alpha = 0;
+                    currentPotSprite = nextPotStateSprites[INDEX];
                     INDEX++;
                     firstPotSprite.alpha = 0.01f;
                 }

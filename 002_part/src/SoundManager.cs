@@ -77,7 +77,7 @@ public class SoundManager : MonoBehaviour
 		}
     }
 
-	public void PlayPalyerSFXClip (int clipIndex, bool loop,int volume)
+	public void PlayPlayerSFXClip (int clipIndex, bool loop,int volume)
 	{      
 	}
 

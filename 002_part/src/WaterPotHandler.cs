@@ -29,7 +29,7 @@ public class WaterPotHandler : MonoBehaviour
 
     #region -- WATER OPACITY CHANGE METHOD --
     // Method to handle opacity change of water
-    public void ChnageWaterOpacity()
+    public void ChangeWaterOpacity()
     {
         // This reschedules itself every 0.1 s. From alpha 0 it needs about 99 steps, roughly 9.9
         // s, to pass 0.99. Starting it twice doubles the rate.
@@ -40,7 +40,7 @@ public class WaterPotHandler : MonoBehaviour
         if (waterSprite.alpha >= 0.99f)
             StopWaterSplash();
         else
-            Invoke("ChnageWaterOpacity", 0.1f);
+            Invoke("ChangeWaterOpacity", 0.1f);
     }
 
     #endregion
@@ -77,7 +77,7 @@ public class WaterPotHandler : MonoBehaviour
         GetComponent<TweenRotation>().ResetToBeginning();
         GetComponent<TweenRotation>().PlayForward();
         transform.GetChild(0).gameObject.SetActive(true);
-        ChnageWaterOpacity();
+        ChangeWaterOpacity();
 
         // This sound loops until StopWaterSplash stops the sfx source.
         SoundManager.Instance.PlaySFXClip(SoundManager.SoundClipName.WaterPot, true);
