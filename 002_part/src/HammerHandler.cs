@@ -15,7 +15,7 @@ public class HammerHandler : MonoBehaviour
     public UISprite soil;                       // Soil texture
     public UIProgressBar toolProgress;          // Progress bar
 
-    private bool flag = true;                   // Boolean Flag
+    private bool isWorkUnfinished = true;       // Cleared once the rock is broken
     private TweenScale hammerTweenScale;        // TweenScale comp of Hammer
 
     #region --START METHOD, GETS COMPONENTS --
@@ -31,13 +31,13 @@ public class HammerHandler : MonoBehaviour
     void Update()
     {
         // Handles UI on Progress change completion
-        if (flag)
+        if (isWorkUnfinished)
         {
             // 0.99 is used instead of 1 because soil alpha climbs in 0.001 float steps. Clearing
-            // flag makes this completion block run only once.
+            // isWorkUnfinished makes this completion block run only once.
             if (toolProgress.value >= 0.99f)
             {
-                flag = false;
+                isWorkUnfinished = false;
                 GetComponent<TweenRotation>().enabled = false;
                 transform.localEulerAngles = Vector3.zero;
                 hammerSprite.spriteName = "Hammer-button";
@@ -73,7 +73,7 @@ public class HammerHandler : MonoBehaviour
     // Method to handle collision if pressed and collided with rock
     void OnTriggerStay(Collider collidedObject)
     {
-        if (flag)
+        if (isWorkUnfinished)
         {
             if (collidedObject.transform.tag.Equals("Rock"))
             {
@@ -94,7 +94,7 @@ public class HammerHandler : MonoBehaviour
     // Method to handle hammer trigger entry
     void OnTriggerEnter(Collider collidedObject)
     {
-        if (flag)
+        if (isWorkUnfinished)
         {
             if (collidedObject.transform.tag.Equals("Rock"))
             {

@@ -12,7 +12,7 @@ public class KneadingHandsHandler : MonoBehaviour
     public GameObject DoughCompletePopUp;
     public UIProgressBar toolProgress;
 
-    private bool flag = true;                           // Boolean
+    private bool isFirstPhase = true;                   // Cleared when the crossfade to ready dough starts
 
     private UIDragObject handsDrag;
 
@@ -56,7 +56,7 @@ public class KneadingHandsHandler : MonoBehaviour
 
             // Phase one: dough-not-ready gains 0.05 per stroke (20 strokes from 0) while water
             // loses 0.025.
-            if (flag && doughNotReadyTexture.alpha < 1)
+            if (isFirstPhase && doughNotReadyTexture.alpha < 1)
             {
                 SoundManager.Instance.PlaySFXClip(SoundManager.SoundClipName.HandRubbing, false);
                 doughNotReadyTexture.alpha += 0.05f;
@@ -65,9 +65,9 @@ public class KneadingHandsHandler : MonoBehaviour
             }
             else if (doughReadyTexture.alpha < 1)
             {
-                // flag latches false, so phase one never resumes once the crossfade to ready dough
-                // starts.
-                flag = false;
+                // isFirstPhase latches false, so phase one never resumes once the crossfade to ready
+                // dough starts.
+                isFirstPhase = false;
                 SoundManager.Instance.PlaySFXClip(SoundManager.SoundClipName.HandRubbing, false);
                 waterTexture.alpha -= 0.025f;
                 doughNotReadyTexture.alpha -= 0.05f;
