@@ -26,8 +26,7 @@ public class BaseItem : MonoBehaviour
 	/// </summary>
 	public virtual string getAtlasName()
 	{
-		string path = string.Empty;
-		return path;	
+		return string.Empty;
 	}
 
 	public virtual string getGridImageName()

@@ -306,11 +306,9 @@ public class GameManager : Singleton<GameManager>
     }
     public int CalculatePotValue(int potId, int potPatternId, int potColorId)
     {
-        int potValue = 0;
-
         // Example: pot 8, pattern 9, colour 9 gives 600 + 500 + 100 = 1200, and ids 50/50/50 give
         // 0.
-        potValue = ReturnPotReward(potId) + ReturnPotPatternReward(potPatternId) + ReturnPotColorReward(potColorId);
+        int potValue = ReturnPotReward(potId) + ReturnPotPatternReward(potPatternId) + ReturnPotColorReward(potColorId);
 
         return potValue;
     }

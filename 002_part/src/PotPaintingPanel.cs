@@ -86,8 +86,7 @@ public class PotPaintingPanel : BaseMenu {
 	{
 		if(selectedSlot != null)
 		{
-			bool _isPurchased = false;
-			_isPurchased = GameManager.Instance.PurchasePot(selectedSlot);
+			bool _isPurchased = GameManager.Instance.PurchasePot(selectedSlot);
 			if(_isPurchased)
 			{
 				slotPurchasePopUp.SetActive(false);
@@ -183,8 +182,7 @@ public class PotPaintingPanel : BaseMenu {
 	{
 		if(selectedItem != null)
 		{
-			bool _isPurchased = false;
-			_isPurchased = GameManager.Instance.PurchaseItem(selectedItem);
+			bool _isPurchased = GameManager.Instance.PurchaseItem(selectedItem);
 			if(_isPurchased)
 			{
 				// Only the last character of itemName is taken as the pattern number, e.g.
@@ -236,8 +234,7 @@ public class PotPaintingPanel : BaseMenu {
 	{
 		if(selectedItem != null)
 		{
-			bool _isPurchased = false;
-			_isPurchased = GameManager.Instance.PurchaseItem(selectedItem);
+			bool _isPurchased = GameManager.Instance.PurchaseItem(selectedItem);
 			if(_isPurchased)
 			{
 				// colorId comes from the item id, while ApplyPotColor stores a separate code from

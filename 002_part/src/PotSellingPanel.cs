@@ -66,8 +66,7 @@ public class PotSellingPanel : BaseMenu {
 	{
 		if(selectedSlot != null)
 		{
-			bool _isPurchased = false;
-			_isPurchased = GameManager.Instance.PurchasePot(selectedSlot);
+			bool _isPurchased = GameManager.Instance.PurchasePot(selectedSlot);
 			if(_isPurchased)
 			{
 				slotPurchasePopUp.SetActive(false);
